@@ -144,9 +144,9 @@ public class btns_manager_2 : MonoBehaviour
         btnClickSound.Play();
 
         DisableAllCarsAndSpecs();
-        // Only the first car model is shown again, without specs. selectedCarNo keeps the last
-        // pick.
+        // Only the first car model is shown again, without specs, and it is the selected car.
         cars[0].SetActive(true);
+        scene_manager_3.selectedCarNo = 0;
 
         carSelectionPanel.SetActive(false);
         mainMenuPanel.SetActive(true);

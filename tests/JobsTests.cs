@@ -91,7 +91,7 @@ public class JobsTests
         Click("play");
         Click("car 1");
         Click("back");
-        Shows("main menu, sound off btn, cars, car 0 | sound 1 | volume 1 | car 1 | btn 480x220");
+        Shows("main menu, sound off btn, cars, car 0 | sound 1 | volume 1 | car 0 | btn 480x220");
     }
 
     [Fact]
